@@ -1,0 +1,50 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+public class CoreTests
+{
+    public CoreTests()
+    {
+        Engine.Clear();
+    }
+
+    [Fact]
+    public void DecisionTreeGoesLeftOnTrueAndRightOnFalseAndALeafRunsEveryAction()
+    {
+        List<string> ran = new List<string>();
+        DecisionTree left = new DecisionTree();
+        left.setAction(() => ran.Add("left"));
+        left.setAction(() => ran.Add("left again"));
+        DecisionTree right = new DecisionTree();
+        right.setAction(() => ran.Add("right"));
+        bool answer = true;
+        DecisionTree root = new DecisionTree();
+        root.setDecision(() => answer);
+        root.setLeft(left);
+        root.setRight(right);
+
+        root.search();
+        answer = false;
+        root.search();
+
+        Assert.Equal(new[] { "left", "left again", "right" }, ran);
+    }
+
+    [Fact]
+    public void MoneyShowsTheBalanceRaisesItAndSpendsNoLowerThanZero()
+    {
+        GameObject coins = Engine.Make("Coins");
+        Money money = coins.AddComponent<Money>();
+        money.coinAmount = coins.AddComponent<Text>();
+
+        Engine.Send("Start");
+        Assert.Equal("50", money.coinAmount.text);
+        money.increaseCoins(25);
+        Assert.Equal("75", money.coinAmount.text);
+        money.decreaseCoins(100);
+        Assert.Equal("0", money.coinAmount.text);
+        Assert.Equal(0, money.getMoney());
+    }
+}

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -46,5 +48,24 @@ public class CoreTests
         money.decreaseCoins(100);
         Assert.Equal("0", money.coinAmount.text);
         Assert.Equal(0, money.getMoney());
+    }
+
+    [Fact]
+    public void TheStartWalksFromTheMenuThroughTheCreatorIntoTheTown()
+    {
+        ChooseCharStats.unallocated = 5;
+        ChooseCharStats.playerName = null;
+        int health = PlayerStats.getHealth();
+        StringWriter output = new StringWriter();
+        Console.SetIn(new StringReader("Play\nDone\nName=Ann\nhealth health health health health\nDONE\n"));
+        Console.SetOut(output);
+
+        Program.Main();
+
+        Console.SetOut(new StreamWriter(Console.OpenStandardOutput()) { AutoFlush = true });
+        string[] frames = output.ToString().Split('\n', StringSplitOptions.RemoveEmptyEntries);
+        Assert.StartsWith("4 | CharacterCreator", frames[3]);
+        Assert.StartsWith("5 | Town01 | Player (0.00, 0.00)", frames[4]);
+        Assert.Equal(health + 5, PlayerStats.getHealth());
     }
 }

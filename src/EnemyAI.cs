@@ -122,7 +122,6 @@ public class EnemyAI : MonoBehaviour
         else
         {
             root.search();
-            actionDelay = false;
         }
 
 

@@ -1,7 +1,11 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
+using UnityEditor;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -55,6 +59,7 @@ public class CoreTests
     {
         ChooseCharStats.unallocated = 5;
         ChooseCharStats.playerName = null;
+        EnterDoor.spawnPointIndex = 3;
         int health = PlayerStats.getHealth();
         StringWriter output = new StringWriter();
         Console.SetIn(new StringReader("Play\nDone\nName=Ann\nhealth health health health health\nDONE\n"));
@@ -67,5 +72,43 @@ public class CoreTests
         Assert.StartsWith("4 | CharacterCreator", frames[3]);
         Assert.StartsWith("5 | Town01 | Player (0.00, 0.00)", frames[4]);
         Assert.Equal(health + 5, PlayerStats.getHealth());
+    }
+
+    [Fact]
+    public void TheCreatorRefusesDoneWithPointsLeftOrNoNameAndSpendsNoMoreThanItHas()
+    {
+        ChooseCharStats.unallocated = 5;
+        ChooseCharStats.playerName = null;
+        int health = PlayerStats.getHealth();
+        GameObject creator = Engine.Make("Creator");
+        creator.AddComponent<MainMenu>();
+        creator.AddComponent<ChooseCharStats>();
+
+        creator.SendMessage("OnEnterName", "Ann");
+        creator.SendMessage("OnClickDone");
+        Assert.Null(SceneManager.loadedScene);
+        for (int i = 0; i < 6; i++)
+        {
+            creator.SendMessage("OnClickHealth");
+        }
+        creator.SendMessage("OnEnterName", "");
+        creator.SendMessage("OnClickDone");
+
+        Assert.Null(SceneManager.loadedScene);
+        Assert.Equal(0, ChooseCharStats.unallocated);
+        Assert.Equal(health + 5, PlayerStats.getHealth());
+    }
+
+    [Fact]
+    public void TheNewWeaponMenuCommandMakesAndSelectsAWeaponAsset()
+    {
+        MethodInfo command = typeof(CreateWeapon).Assembly.GetTypes().SelectMany(type => type.GetMethods())
+            .Single(method => method.GetCustomAttribute<MenuItem>()?.menuItem == "Assets/Create/New Weapon");
+
+        command.Invoke(null, null);
+
+        WeaponStats weapon = AssetDatabase.LoadAssetAtPath<WeaponStats>("Assets/NewWeapon.asset");
+        Assert.NotNull(weapon);
+        Assert.Same(weapon, Selection.activeObject);
     }
 }

@@ -28,6 +28,23 @@ static class Engine
         return o;
     }
 
+    public static GameObject Player()
+    {
+        GameObject player = Make("Player");
+        player.tag = "Player";
+        player.AddComponent<Rigidbody2D>();
+        player.AddComponent<Animator>();
+        player.AddComponent<Collider2D>();
+        return player;
+    }
+
+    public static GameObject Ground()
+    {
+        GameObject ground = Make("Ground");
+        ground.tag = "ground";
+        return ground;
+    }
+
     public static void Send(string message, object value = null)
     {
         foreach (GameObject o in Object.FindObjectsOfType<GameObject>())

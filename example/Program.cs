@@ -47,7 +47,14 @@ public static class Program
 
     static KeyCode? Key(string word)
     {
-        return Enum.GetValues<KeyCode>().Where(key => key.ToString().Equals(word, StringComparison.OrdinalIgnoreCase)).Cast<KeyCode?>().FirstOrDefault();
+        foreach (KeyCode key in Enum.GetValues<KeyCode>())
+        {
+            if (key.ToString().Equals(word, StringComparison.OrdinalIgnoreCase))
+            {
+                return key;
+            }
+        }
+        return null;
     }
 
     static void Send(string message, object value = null)

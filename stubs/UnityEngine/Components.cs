@@ -31,18 +31,10 @@ namespace UnityEngine
     {
         static readonly HashSet<(Collider2D, Collider2D)> ignored = new HashSet<(Collider2D, Collider2D)>();
 
-        public static void IgnoreCollision(Collider2D collider1, Collider2D collider2, bool ignore = true)
+        public static void IgnoreCollision(Collider2D collider1, Collider2D collider2)
         {
-            if (ignore)
-            {
-                ignored.Add((collider1, collider2));
-                ignored.Add((collider2, collider1));
-            }
-            else
-            {
-                ignored.Remove((collider1, collider2));
-                ignored.Remove((collider2, collider1));
-            }
+            ignored.Add((collider1, collider2));
+            ignored.Add((collider2, collider1));
         }
 
         public static bool GetIgnoreCollision(Collider2D collider1, Collider2D collider2)

@@ -57,7 +57,7 @@ public static class Program
         return null;
     }
 
-    static void Send(string message, object value = null)
+    public static void Send(string message, object value = null)
     {
         foreach (GameObject o in Object.FindObjectsOfType<GameObject>())
         {
@@ -184,8 +184,9 @@ public static class Program
                 break;
             case "Church":
             case "Blacksmith":
-                Set(Player(1).AddComponent<InBetween>(), "speed", 5f);
-                Doors(GameObject.Find("Player"), Vector2.zero, Vector2.zero, Vector2.zero, Vector2.zero, (name, "Town01", new Vector2(4, 0)));
+                GameObject walker = Player(1);
+                Set(walker.AddComponent<InBetween>(), "speed", 5f);
+                Doors(walker, Vector2.zero, Vector2.zero, Vector2.zero, Vector2.zero, (name, "Town01", new Vector2(4, 0)));
                 break;
             case "mainScene1":
                 GameObject fighter = Player(1);
@@ -201,22 +202,24 @@ public static class Program
                 enemy.AddComponent<EnemyHealth>();
                 foreach (string bar in new[] { "healthbarFulle", "healthbarFullp" })
                 {
-                    Make(bar, 0, 4).AddComponent<SpriteRenderer>();
-                    GameObject.Find(bar).transform.localScale = new Vector3(0.3f, 0.3f, 1);
+                    GameObject healthbar = Make(bar, 0, 4);
+                    healthbar.transform.localScale = new Vector3(0.3f, 0.3f, 1);
+                    healthbar.AddComponent<SpriteRenderer>();
                 }
                 Doors(fighter, Vector2.zero, Vector2.zero, Vector2.zero, Vector2.zero, ("Arena", "Town01", new Vector2(-5, 0)));
                 break;
         }
     }
 
-    static GameObject Make(string name, float x = 0, float y = 0)
+    public static GameObject Make(string name, float x = 0, float y = 0)
     {
         GameObject o = new GameObject(name);
         o.transform.position = new Vector3(x, y, 0);
         return o;
     }
 
-    // The player's body; side-view scenes fall to a ground, the top-down town has none.
+    // The player's body and the camera following it; side-view scenes fall to a ground, the top-down
+    // town has none.
     static GameObject Player(float gravityScale)
     {
         GameObject player = Make("Player");
@@ -224,8 +227,9 @@ public static class Program
         player.AddComponent<Rigidbody2D>().gravityScale = gravityScale;
         player.AddComponent<Animator>();
         player.AddComponent<Collider2D>();
-        Make("Main Camera", 0, 0).AddComponent<Camera>();
-        GameObject.Find("Main Camera").AddComponent<CameraMovement>().follow = player.transform;
+        GameObject camera = Make("Main Camera");
+        camera.AddComponent<Camera>();
+        camera.AddComponent<CameraMovement>().follow = player.transform;
         if (gravityScale != 0)
         {
             Make("Ground", 0, -1).tag = "ground";
@@ -252,7 +256,7 @@ public static class Program
     }
 
     // A private [SerializeField] value, as the scene sets it.
-    static void Set(object target, string field, object value)
+    public static void Set(object target, string field, object value)
     {
         target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }

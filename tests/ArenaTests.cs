@@ -13,7 +13,7 @@ public class ArenaTests
     static EnemyAI Enemy(float x)
     {
         Engine.Player();
-        GameObject enemy = Engine.Make("Enemy", x, 0);
+        GameObject enemy = Program.Make("Enemy", x, 0);
         enemy.AddComponent<Rigidbody2D>();
         enemy.AddComponent<Animator>();
         enemy.AddComponent<Collider2D>();
@@ -24,7 +24,7 @@ public class ArenaTests
     public void EnemyAIKeepsTheDelayThatAnActionAskedFor()
     {
         EnemyAI enemy = Enemy(1.2f);
-        Engine.Send("Start");
+        Program.Send("Start");
 
         Engine.Frame();
 
@@ -37,9 +37,9 @@ public class ArenaTests
         GameObject player = Engine.Player();
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();
         Animator animator = player.GetComponent<Animator>();
-        Engine.Set(player.AddComponent<ArenaCombatControl>(), "speed", 5f);
+        Program.Set(player.AddComponent<ArenaCombatControl>(), "speed", 5f);
         GameObject ground = Engine.Ground();
-        Engine.Send("Start");
+        Program.Send("Start");
 
         Engine.Frame(KeyCode.W);
         Assert.Equal(0, body.velocity.y);
@@ -75,7 +75,7 @@ public class ArenaTests
 
     static Collisions Health(string name, string tag)
     {
-        GameObject o = Engine.Make(name);
+        GameObject o = Program.Make(name);
         o.tag = tag;
         Collisions health = o.AddComponent<Collisions>();
         health.healthBar = o.AddComponent<Image>();
@@ -92,11 +92,11 @@ public class ArenaTests
         Collisions dummy = Health("Dummy", "Untagged");
         Collisions weapon = Health("Sword", "Weapon");
         Collisions player = Health("Player", "Player");
-        Collider2D hit = Engine.Make("Hit").AddComponent<Collider2D>();
-        Engine.Send("Start");
+        Collider2D hit = Program.Make("Hit").AddComponent<Collider2D>();
+        Program.Send("Start");
         Assert.Equal("10/10", dummy.healthBarText.text);
 
-        Engine.Send("OnTriggerEnter2D", hit);
+        Program.Send("OnTriggerEnter2D", hit);
         Engine.Frame();
 
         Assert.InRange(dummy.playerCurrentHealth, 7, 8);
@@ -116,7 +116,7 @@ public class ArenaTests
 
     static SpriteRenderer Bar(string name)
     {
-        GameObject bar = Engine.Make(name);
+        GameObject bar = Program.Make(name);
         bar.transform.localScale = new Vector3(0.3f, 0.3f, 1);
         return bar.AddComponent<SpriteRenderer>();
     }
@@ -126,7 +126,7 @@ public class ArenaTests
     {
         EnemyAI enemy = Enemy(3);
         SpriteRenderer bar = Bar("healthbarFulle");
-        Engine.Send("Start");
+        Program.Send("Start");
 
         Engine.Frame();
         Assert.Equal(2.9f, enemy.transform.position.x, 4);
@@ -156,10 +156,10 @@ public class ArenaTests
         GameObject player = GameObject.Find("Player");
         player.AddComponent<PlayerHealth>();
         player.AddComponent<PlayerStats>();
-        Engine.Make("weapon").AddComponent<Collider2D>().isTrigger = true;
+        Program.Make("weapon").AddComponent<Collider2D>().isTrigger = true;
         SpriteRenderer enemyBar = Bar("healthbarFulle");
         SpriteRenderer playerBar = Bar("healthbarFullp");
-        Engine.Send("Start");
+        Program.Send("Start");
         float enemyHealth = enemy.enemyHealth;
         int playerHealth = PlayerStats.getHealth();
 

@@ -41,11 +41,11 @@ public class CoreTests
     [Fact]
     public void MoneyShowsTheBalanceRaisesItAndSpendsNoLowerThanZero()
     {
-        GameObject coins = Engine.Make("Coins");
+        GameObject coins = Program.Make("Coins");
         Money money = coins.AddComponent<Money>();
         money.coinAmount = coins.AddComponent<Text>();
 
-        Engine.Send("Start");
+        Program.Send("Start");
         Assert.Equal("50", money.coinAmount.text);
         money.increaseCoins(25);
         Assert.Equal("75", money.coinAmount.text);
@@ -80,7 +80,7 @@ public class CoreTests
         ChooseCharStats.unallocated = 5;
         ChooseCharStats.playerName = null;
         int health = PlayerStats.getHealth();
-        GameObject creator = Engine.Make("Creator");
+        GameObject creator = Program.Make("Creator");
         creator.AddComponent<MainMenu>();
         creator.AddComponent<ChooseCharStats>();
 

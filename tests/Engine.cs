@@ -1,4 +1,3 @@
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -6,7 +5,8 @@ using Xunit;
 // The game keeps its state in statics (coins, spawn point, stats), so tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-// Plays the engine's part in the tests: an empty scene, objects, messages and frames.
+// Plays the engine's part in the tests beside the start's own Program.Make, Send and Set: an empty
+// scene, the player and the ground, and frames.
 static class Engine
 {
     public static void Clear()
@@ -21,16 +21,9 @@ static class Engine
         Time.deltaTime = 0.1f;
     }
 
-    public static GameObject Make(string name, float x = 0, float y = 0)
-    {
-        GameObject o = new GameObject(name);
-        o.transform.position = new Vector3(x, y, 0);
-        return o;
-    }
-
     public static GameObject Player()
     {
-        GameObject player = Make("Player");
+        GameObject player = Program.Make("Player");
         player.tag = "Player";
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<Animator>();
@@ -40,29 +33,15 @@ static class Engine
 
     public static GameObject Ground()
     {
-        GameObject ground = Make("Ground");
+        GameObject ground = Program.Make("Ground");
         ground.tag = "ground";
         return ground;
-    }
-
-    public static void Send(string message, object value = null)
-    {
-        foreach (GameObject o in Object.FindObjectsOfType<GameObject>())
-        {
-            o.SendMessage(message, value, SendMessageOptions.DontRequireReceiver);
-        }
     }
 
     // One frame with these keys held.
     public static void Frame(params KeyCode[] keys)
     {
         Input.SetKeys(keys);
-        Send("Update");
-    }
-
-    // A private [SerializeField] value, as the scene sets it.
-    public static void Set(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
+        Program.Send("Update");
     }
 }

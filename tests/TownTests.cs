@@ -16,8 +16,8 @@ public class TownTests
         GameObject player = Engine.Player();
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();
         Animator animator = player.GetComponent<Animator>();
-        Engine.Set(player.AddComponent<PlayerMovement>(), "speed", 5f);
-        Engine.Send("Start");
+        Program.Set(player.AddComponent<PlayerMovement>(), "speed", 5f);
+        Program.Send("Start");
 
         Engine.Frame(KeyCode.D, KeyCode.W);
         Assert.Equal(new Vector2(5, 5), body.velocity);
@@ -43,10 +43,10 @@ public class TownTests
     {
         GameObject player = Engine.Player();
         Collider2D playerCollider = player.GetComponent<Collider2D>();
-        Text doorText = Engine.Make("Door Text").AddComponent<Text>();
-        Transform[] spawnPoints = { Engine.Make("Church", 10).transform, Engine.Make("Blacksmith", 20).transform, Engine.Make("Arena", 30).transform, Engine.Make("Main", 40).transform };
-        GameObject church = Engine.Make("Church Door");
-        GameObject main = Engine.Make("Main Door");
+        Text doorText = Program.Make("Door Text").AddComponent<Text>();
+        Transform[] spawnPoints = { Program.Make("Church", 10).transform, Program.Make("Blacksmith", 20).transform, Program.Make("Arena", 30).transform, Program.Make("Main", 40).transform };
+        GameObject church = Program.Make("Church Door");
+        GameObject main = Program.Make("Main Door");
         foreach (GameObject door in new[] { church, main })
         {
             door.tag = door == church ? "Church" : "MainSpawn";
@@ -82,9 +82,9 @@ public class TownTests
     {
         GameObject player = Engine.Player();
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();
-        Engine.Set(player.AddComponent<InBetween>(), "speed", 5f);
+        Program.Set(player.AddComponent<InBetween>(), "speed", 5f);
         GameObject ground = Engine.Ground();
-        Engine.Send("Start");
+        Program.Send("Start");
 
         Engine.Frame(KeyCode.Space);
         Assert.Equal(12, body.velocity.y, 3);
@@ -100,11 +100,11 @@ public class TownTests
     [Fact]
     public void CameraMovementSizesToTheScreenAndMovesATenthOfTheWayToItsTarget()
     {
-        GameObject target = Engine.Make("Player", 10, 0);
-        GameObject camera = Engine.Make("Main Camera");
+        GameObject target = Program.Make("Player", 10, 0);
+        GameObject camera = Program.Make("Main Camera");
         Camera view = camera.AddComponent<Camera>();
         camera.AddComponent<CameraMovement>().follow = target.transform;
-        Engine.Send("Start");
+        Program.Send("Start");
 
         Engine.Frame();
 
@@ -123,7 +123,7 @@ public class TownTests
         WeaponStats sword = ScriptableObject.CreateInstance<WeaponStats>();
         sword.image = new Sprite();
         current.currentWeapon = sword;
-        Engine.Send("Start");
+        Program.Send("Start");
         Assert.Same(sword.image, spriteRenderer.sprite);
 
         current.currentWeapon = ScriptableObject.CreateInstance<WeaponStats>();

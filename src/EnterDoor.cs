@@ -12,6 +12,7 @@ public class EnterDoor : MonoBehaviour
     /// </summary>
     public static int spawnPointIndex = 3;
     public Text doorText;
+    private bool playerAtDoor;
 
     private void OnLevelWasLoaded()
     {
@@ -58,14 +59,19 @@ public class EnterDoor : MonoBehaviour
         {
             doorText.text = "Press [F] to Enter";
 
-            // GetKeyDown only holds in one frame, so the stay handler below checks for F while the
-            // player waits in the trigger.
-            if (Input.GetKeyDown("f"))
-            {
-                SceneManager.LoadScene(sceneName);
-            }
+            // GetKeyDown only holds in one frame and the trigger handlers run on physics steps, which
+            // can miss that frame, so F is checked in Update while the player is at the door.
+            playerAtDoor = true;
         }
 
+    }
+
+    private void Update()
+    {
+        if (playerAtDoor && Input.GetKeyDown("f"))
+        {
+            SceneManager.LoadScene(sceneName);
+        }
     }
 
 
@@ -79,10 +85,7 @@ public class EnterDoor : MonoBehaviour
         if (collider.tag == "Player" && spawnPointIndex != 3)
         {
 
-            if (Input.GetKeyDown("f"))
-            {
-                SceneManager.LoadScene(sceneName);
-            }
+            playerAtDoor = true;
 
 
         }
@@ -96,6 +99,7 @@ public class EnterDoor : MonoBehaviour
         if (collider.tag == "Player")
         {
             doorText.text = string.Empty;
+            playerAtDoor = false;
 
 
         }

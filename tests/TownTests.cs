@@ -60,8 +60,8 @@ public class TownTests
         church.SendMessage("OnTriggerEnter2D", playerCollider);
         Assert.Equal("Press [F] to Enter", doorText.text);
         Assert.Equal(0, EnterDoor.spawnPointIndex);
-        Input.SetKeys(KeyCode.F);
-        church.SendMessage("OnTriggerStay2D", playerCollider);
+        // A frame with no physics step still takes the press.
+        Engine.Frame(KeyCode.F);
         Assert.Equal("Church", SceneManager.loadedScene);
         church.SendMessage("OnTriggerExit2D", playerCollider);
         Assert.Equal("", doorText.text);
@@ -71,8 +71,8 @@ public class TownTests
         SceneManager.loadedScene = null;
         Input.SetKeys();
         main.SendMessage("OnTriggerEnter2D", playerCollider);
-        Input.SetKeys(KeyCode.F);
         main.SendMessage("OnTriggerStay2D", playerCollider);
+        Engine.Frame(KeyCode.F);
         Assert.Equal("", doorText.text);
         Assert.Null(SceneManager.loadedScene);
     }

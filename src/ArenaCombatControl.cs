@@ -79,6 +79,8 @@ public class ArenaCombatControl : MonoBehaviour
         attackSpeedCooldown -= Time.deltaTime;
         if (Input.GetKeyDown(KeyCode.Space) && attackSpeedCooldown <= 0)
         {
+            // One second between attacks, as in the town.
+            attackSpeedCooldown = 1f;
             myAnimator.SetBool("attack", true);
 
         }

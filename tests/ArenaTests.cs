@@ -32,7 +32,7 @@ public class ArenaTests
     }
 
     [Fact]
-    public void ArenaCombatControlJumpsAfterTheGroundAndBlocksWhileTheMeterLasts()
+    public void ArenaCombatControlJumpsAfterTheGroundAttacksOnceASecondAndBlocksWhileTheMeterLasts()
     {
         GameObject player = Engine.Player();
         Rigidbody2D body = player.GetComponent<Rigidbody2D>();
@@ -47,6 +47,12 @@ public class ArenaTests
         Engine.Frame();
         Engine.Frame(KeyCode.W);
         Assert.Equal(6, body.velocity.y, 3);
+
+        Engine.Frame(KeyCode.Space);
+        Assert.True(animator.GetBool("attack"));
+        Engine.Frame();
+        Engine.Frame(KeyCode.Space);
+        Assert.False(animator.GetBool("attack"));
 
         Engine.Frame(KeyCode.E, KeyCode.D);
         Assert.Equal(Vector2.zero, body.velocity);

@@ -550,7 +550,7 @@ public class EnemyAI : MonoBehaviour
         }
         else if (target.transform.position.x >= transform.position.x)
         {
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = new Quaternion(0, 0, 0, 1);
         }
     }
 
@@ -568,7 +568,7 @@ public class EnemyAI : MonoBehaviour
         }
         else if (target.transform.position.x >= transform.position.x)
         {
-            transform.rotation = new Quaternion(0, 0, 0, 0);
+            transform.rotation = new Quaternion(0, 0, 0, 1);
         }
     }
 

@@ -128,7 +128,7 @@ public class ArenaTests
     }
 
     [Fact]
-    public void EnemyAIWalksToAndFromThePlayerAndDiesAtNoHealth()
+    public void EnemyAIWalksToAndFromThePlayerFacingItAndDiesAtNoHealth()
     {
         EnemyAI enemy = Enemy(3);
         SpriteRenderer bar = Bar("healthbarFulle");
@@ -136,9 +136,15 @@ public class ArenaTests
 
         Engine.Frame();
         Assert.Equal(2.9f, enemy.transform.position.x, 4);
+        enemy.transform.position = new Vector3(-0.5f, 0, 0);
+        Engine.Frame();
+        Assert.Equal(new Quaternion(0, 0, 0, 1), enemy.transform.rotation);
         enemy.transform.position = new Vector3(0.5f, 0, 0);
         Engine.Frame();
         Assert.Equal(0.6f, enemy.transform.position.x, 4);
+        enemy.transform.position = new Vector3(-3, 0, 0);
+        Engine.Frame();
+        Assert.Equal(new Quaternion(0, 0, 0, 1), enemy.transform.rotation);
 
         float health = enemy.enemyHealth;
         enemy.gameObject.SendMessage("ApplyDamageE", 1);

@@ -22,9 +22,9 @@ public class CameraMovement : MonoBehaviour
 
         if (follow)
         {
-            // Moves 10% of the way toward the target each frame, then adds a small upward offset
-            // and -10 z so the camera stays in front of the scene.
-            transform.position = Vector3.Lerp(transform.position, follow.position, 0.1f) + new Vector3(0, 0.08f, -10f);
+            // Moves 10% of the way each frame toward a point a little above the target and at -10 z,
+            // so the camera stays in front of the scene.
+            transform.position = Vector3.Lerp(transform.position, follow.position + new Vector3(0, 0.08f, -10f), 0.1f);
         }
     }
 

@@ -110,8 +110,8 @@ public class TownTests
 
         Assert.Equal(5.4f, view.orthographicSize, 4);
         Assert.Equal(1, camera.transform.position.x, 4);
-        Assert.Equal(0.08f, camera.transform.position.y, 4);
-        Assert.Equal(-10, camera.transform.position.z, 4);
+        Assert.Equal(0.008f, camera.transform.position.y, 4);
+        Assert.Equal(-1, camera.transform.position.z, 4);
     }
 
     [Fact]

@@ -207,8 +207,11 @@ public class ArenaCombatControl : MonoBehaviour
         }
         else
         {
-            // eulerAngles reports z in 0 to 360, so a tilt past 90 either way lands here and is
-            // reset to upright.
+            // eulerAngles reports z from 0 to 360, so a tilt the other way is read as negative here.
+            if (currentRotation.z > 180)
+            {
+                currentRotation.z -= 360;
+            }
             if (currentRotation.z > 90)
             {
                 currentRotation.z = Mathf.Clamp(0, 0, 0);

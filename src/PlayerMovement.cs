@@ -110,14 +110,19 @@ public class PlayerMovement : MonoBehaviour
 
         Vector3 currentRotation = gameObject.transform.rotation.eulerAngles;
         Vector3 currentTransform = transform.localPosition;
-        // Outside local x from -4 to 5 any tilt is cleared; inside, a z angle past 90 (read as 0
-        // to 360) resets to upright.
+        // Outside local x from -4 to 5 any tilt is cleared; inside, a tilt past 90 either way
+        // resets to upright.
         if (currentTransform.x < -4 || currentTransform.x > 5)
         {
             transform.localRotation = Quaternion.Euler(0, 0, 0 );
         }
         else
         {
+            // eulerAngles reports z from 0 to 360, so a tilt the other way is read as negative here.
+            if (currentRotation.z > 180)
+            {
+                currentRotation.z -= 360;
+            }
             if (currentRotation.z > 90)
             {
                 currentRotation.z = Mathf.Clamp(0, 0, 0);

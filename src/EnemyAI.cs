@@ -216,7 +216,7 @@ public class EnemyAI : MonoBehaviour
         {
 
 
-            myAnimator.SetBool("speed", false);
+            myAnimator.SetFloat("speed", 0f);
             return true;
         }
 
@@ -239,7 +239,7 @@ public class EnemyAI : MonoBehaviour
         // move-away leaf.
         if (Vector3.Distance(transform.position, target.position) < 1f)
         {
-            myAnimator.SetBool("speed", true);
+            myAnimator.SetFloat("speed", 1f);
 
             return false;
 

@@ -12,8 +12,8 @@ public class EnemyHealth : MonoBehaviour
 
         // Ignores collisions between this body and the object named "weapon", so only other
         // contacts count as hits.
-        GameObject EnemyObject = GameObject.Find("weapon");
-        Physics2D.IgnoreCollision(EnemyObject.GetComponent<Collider2D>(), GetComponent<Collider2D>());
+        GameObject weaponObject = GameObject.Find("weapon");
+        Physics2D.IgnoreCollision(weaponObject.GetComponent<Collider2D>(), GetComponent<Collider2D>());
 
 
     }

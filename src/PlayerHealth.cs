@@ -12,8 +12,8 @@ public class PlayerHealth : MonoBehaviour
     {
 
 
-        GameObject playerObject = GameObject.Find("weapon");
-        Physics2D.IgnoreCollision(playerObject.GetComponent<Collider2D>(), GetComponent<Collider2D>());
+        GameObject weaponObject = GameObject.Find("weapon");
+        Physics2D.IgnoreCollision(weaponObject.GetComponent<Collider2D>(), GetComponent<Collider2D>());
 
     }
 

@@ -172,10 +172,10 @@ public class EnemyAI : MonoBehaviour
 
         // The bar shrinks by 0.3 times the share of health lost; with original 100, one point of
         // damage takes 0.003 off the x scale.
-        float i = box.transform.localScale.x - ((float)damage / (float)original * 0.3f);
+        float scaleX = box.transform.localScale.x - (damage / original * 0.3f);
             
 
-        box.transform.localScale = new Vector3(i, 0.3f, 1f);
+        box.transform.localScale = new Vector3(scaleX, 0.3f, 1f);
         
       if(enemyHealth <= 0)
         {

@@ -41,9 +41,9 @@ public class PlayerStats : MonoBehaviour
         GameObject box = GameObject.Find("healthbarFullp");
 
         // The bar shrinks by 0.3 times the share of health lost, as the enemy's bar does.
-        float i = box.transform.localScale.x - ((float)damage / (float)original * 0.3f);
+        float scaleX = box.transform.localScale.x - ((float)damage / original * 0.3f);
 
-        box.transform.localScale = new Vector3(i, 0.3f, 1f);
+        box.transform.localScale = new Vector3(scaleX, 0.3f, 1f);
 
         if (health <= 0)
         {

@@ -42,7 +42,6 @@ public class ArenaCombatControl : MonoBehaviour
     private void Update()
     {
         float horizontalInput = Input.GetAxis("Horizontal");
-        float verticalInput = Input.GetAxis("Vertical");
         // Input is read once per frame and passed down, so every step in this frame sees the same
         // axis value.
         Movement(horizontalInput);

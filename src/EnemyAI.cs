@@ -26,7 +26,6 @@ public class EnemyAI : MonoBehaviour
     private float attackSpeed;
 
 
-    private float randomSpeed;
 
 
 
@@ -61,10 +60,7 @@ public class EnemyAI : MonoBehaviour
 
 
         // The attack cooldown is rolled once per fight, from 3 to 5 seconds.
-        randomSpeed = Random.Range(3.0f, 5.0f);
-
-
-        attackSpeed = randomSpeed;
+        attackSpeed = Random.Range(3.0f, 5.0f);
 
         // Integer Random.Range leaves out the upper bound, so the random action cooldown is 1 to 4
         // seconds.

@@ -42,7 +42,6 @@ public class InBetween : MonoBehaviour
     private void Update()
     {
         float horizontalInput = Input.GetAxis("Horizontal");
-        float verticalInput = Input.GetAxis("Vertical");
         Movement(horizontalInput);
         FlipPlayer(horizontalInput);
         RotatePlayerZaxis(horizontalInput);

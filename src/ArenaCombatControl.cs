@@ -198,9 +198,9 @@ public class ArenaCombatControl : MonoBehaviour
 
 
         Vector3 currentRotation = gameObject.transform.rotation.eulerAngles;
-        Vector3 currentTransform = transform.localPosition;
+        Vector3 currentPosition = transform.localPosition;
         // Outside local x from -4 to 5 any tilt is cleared at once.
-        if (currentTransform.x < -4 || currentTransform.x > 5)
+        if (currentPosition.x < -4 || currentPosition.x > 5)
         {
             transform.localRotation = Quaternion.Euler(0, 0, 0 );
         }

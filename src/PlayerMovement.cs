@@ -109,10 +109,10 @@ public class PlayerMovement : MonoBehaviour
 
 
         Vector3 currentRotation = gameObject.transform.rotation.eulerAngles;
-        Vector3 currentTransform = transform.localPosition;
+        Vector3 currentPosition = transform.localPosition;
         // Outside local x from -4 to 5 any tilt is cleared; inside, a tilt past 90 either way
         // resets to upright.
-        if (currentTransform.x < -4 || currentTransform.x > 5)
+        if (currentPosition.x < -4 || currentPosition.x > 5)
         {
             transform.localRotation = Quaternion.Euler(0, 0, 0 );
         }

@@ -619,36 +619,36 @@ public class EnemyAI : MonoBehaviour
         pHpLow_attack_pAttack.setRight(pAttack_random);
 
         //I(L)
-        DecisionTree Low_pHpLow_Attack_pAttack = new DecisionTree();
-        Low_pHpLow_Attack_pAttack.setDecision(d_isPlayerHpLow);
-        Low_pHpLow_Attack_pAttack.setLeft(attack);
-        Low_pHpLow_Attack_pAttack.setRight(movefrom);
+        DecisionTree Low_pHpLow_Attack_movefrom = new DecisionTree();
+        Low_pHpLow_Attack_movefrom.setDecision(d_isPlayerHpLow);
+        Low_pHpLow_Attack_movefrom.setLeft(attack);
+        Low_pHpLow_Attack_movefrom.setRight(movefrom);
 
 
         //I(R)
         DecisionTree Hp_isLow = new DecisionTree();
         Hp_isLow.setDecision(d_isHpLow);
-        Hp_isLow.setLeft(Low_pHpLow_Attack_pAttack);
+        Hp_isLow.setLeft(Low_pHpLow_Attack_movefrom);
         Hp_isLow.setRight(pAttack_Attack);
 
         //II
-        DecisionTree Hp_isLow_OR_movefrom = new DecisionTree();
-        Hp_isLow_OR_movefrom.setDecision(d_randomDecision75);
-        Hp_isLow_OR_movefrom.setLeft(pHpLow_attack_pAttack);
-        Hp_isLow_OR_movefrom.setRight(random);
+        DecisionTree pHpLow_OR_random = new DecisionTree();
+        pHpLow_OR_random.setDecision(d_randomDecision75);
+        pHpLow_OR_random.setLeft(pHpLow_attack_pAttack);
+        pHpLow_OR_random.setRight(random);
 
         //II
-        DecisionTree Hp_isLow_OR_movefrom2 = new DecisionTree();
-        Hp_isLow_OR_movefrom2.setDecision(d_randomDecision75);
-        Hp_isLow_OR_movefrom2.setLeft(Hp_isLow);
-        Hp_isLow_OR_movefrom2.setRight(random);
+        DecisionTree Hp_isLow_OR_random = new DecisionTree();
+        Hp_isLow_OR_random.setDecision(d_randomDecision75);
+        Hp_isLow_OR_random.setLeft(Hp_isLow);
+        Hp_isLow_OR_random.setRight(random);
 
 
         //L
-        DecisionTree isAggerssive_pHpLow_OR_movefrom = new DecisionTree();
-        isAggerssive_pHpLow_OR_movefrom.setDecision(d_isPlayerAggresive);
-        isAggerssive_pHpLow_OR_movefrom.setLeft(Hp_isLow_OR_movefrom);
-        isAggerssive_pHpLow_OR_movefrom.setRight(Hp_isLow_OR_movefrom2);
+        DecisionTree isAggressive_pHpLow_OR_HpLow = new DecisionTree();
+        isAggressive_pHpLow_OR_HpLow.setDecision(d_isPlayerAggresive);
+        isAggressive_pHpLow_OR_HpLow.setLeft(pHpLow_OR_random);
+        isAggressive_pHpLow_OR_HpLow.setRight(Hp_isLow_OR_random);
 
         //R
         DecisionTree isItToClose_MovetoTowards = new DecisionTree();
@@ -660,7 +660,7 @@ public class EnemyAI : MonoBehaviour
 
         //Root
         root.setDecision(d_inAttackRange);
-        root.setLeft(isAggerssive_pHpLow_OR_movefrom);
+        root.setLeft(isAggressive_pHpLow_OR_HpLow);
         root.setRight(isItToClose_MovetoTowards);
 
     }
